@@ -1,0 +1,11 @@
+namespace GooglePlayGames.BasicApi
+{
+	public enum Gravity
+	{
+		TOP = 48,
+		BOTTOM = 0x50,
+		LEFT = 3,
+		RIGHT = 5,
+		CENTER_HORIZONTAL = 1
+	}
+}

@@ -1,0 +1,8 @@
+using GooglePlayGames.BasicApi.Multiplayer;
+
+namespace GooglePlayGames.BasicApi
+{
+
+    public delegate void InvitationReceivedDelegate(Invitation invitation,
+        bool shouldAutoAccept);
+}

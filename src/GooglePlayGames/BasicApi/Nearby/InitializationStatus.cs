@@ -1,0 +1,9 @@
+namespace GooglePlayGames.BasicApi.Nearby
+{
+	public enum InitializationStatus
+	{
+		Success,
+		VersionUpdateRequired,
+		InternalError
+	}
+}

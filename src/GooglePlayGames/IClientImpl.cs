@@ -1,0 +1,21 @@
+using System;
+using UnityEngine;
+using GooglePlayGames;
+using GooglePlayGames.BasicApi;
+using GooglePlayGames.Native;
+using GooglePlayGames.Native.PInvoke;
+
+namespace GooglePlayGames
+{
+    internal interface IClientImpl
+    {
+        PlatformConfiguration CreatePlatformConfiguration(
+            PlayGamesClientConfiguration clientConfig);
+
+        TokenClient CreateTokenClient(bool reset);
+
+        void GetPlayerStats(IntPtr apiClientPtr, Action<CommonStatusCodes, PlayerStats> callback);
+
+        void SetGravityForPopups(IntPtr apiClient, Gravity gravity);
+    }
+}
