@@ -6,7 +6,6 @@ using GooglePlayGames.BasicApi.Nearby;
 using GooglePlayGames.Native.PInvoke;
 using System;
 using UnityEngine;
-using GooglePlayGames.OurUtils;
 using GooglePlayGames.BasicApi.SavedGame;
 using GooglePlayGames.BasicApi.Events;
 

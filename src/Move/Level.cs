@@ -1,4 +1,3 @@
-using CollectionStorage;
 using InterstitialController;
 using Main;
 using ResourceIndexer;
@@ -73,6 +72,8 @@ namespace Move
         protected override void Awake()
         {
             base.Awake();
+
+            Camera.main.orthographicSize = PrefsManager.GetCameraOrthographicSize();
 
             GameInfoPanel.MessageText.text = Resources.GetString(R.String.START_LEVEL_BTN);
             GameInfoPanel.CurrentTimeText.text = TimeSpan.Zero.Formatted();

@@ -56,8 +56,8 @@ namespace Move
 			// Key and IV come from this level's entry in LevelKeys.
 			return SecurePlayerPrefs.GetInt(LevelBestTimeKey + levelNumber, 
 				defaultValue: -1,  
-				key: LevelKeys.GetKey(levelNumber), 
-				iv: LevelKeys.GetIV(levelNumber));
+				secretKey: LevelKeys.GetKey(levelNumber), 
+				secretIV: LevelKeys.GetIV(levelNumber));
 		}
 		
 		public static bool HasLevelBestTimeMillis(int levelNumber)
@@ -71,8 +71,8 @@ namespace Move
 			// The time is narrowed to int to match GetLevelBestTimeMillis, which reads it back as
 			// int.
 			SecurePlayerPrefs.SetInt(LevelBestTimeKey + levelNumber, (int) timeMillis, 
-				key: LevelKeys.GetKey(levelNumber), 
-				iv: LevelKeys.GetIV(levelNumber));
+				secretKey: LevelKeys.GetKey(levelNumber), 
+				secretIV: LevelKeys.GetIV(levelNumber));
 		}
 
 		public static bool IsLevelPlayed(int levelNumber)

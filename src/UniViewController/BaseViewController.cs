@@ -1,0 +1,9 @@
+namespace UniViewController
+{
+    /// <summary>
+    /// The base of the game's screens.
+    /// </summary>
+    public class BaseViewController : ViewController
+    {
+    }
+}
