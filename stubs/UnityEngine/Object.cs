@@ -55,7 +55,7 @@ namespace UnityEngine
             Func<object, object> remap = value => value is Object unityObject && map.TryGetValue(unityObject, out var copy) ? copy : value;
             for (var type = source.GetType(); type != typeof(Object); type = type.BaseType)
             {
-                foreach (var field in type.GetFields(Engine.AllFields).Where(field => !field.IsNotSerialized))
+                foreach (var field in type.GetFields(Engine.AllFields).Where(field => !field.IsDefined(typeof(NonSerializedAttribute), false)))
                 {
                     var value = field.GetValue(source);
                     if (value is IList list && field.FieldType.IsGenericType)
