@@ -164,7 +164,11 @@ namespace Example
                 Set(rotater, "destinationRotation", new Vector3(0f, 0f, 90f));
                 Set(scaler, "destionationScale", new Vector3(2f, 2f, 1f));
                 Set(translater, "destinationPosition", new Vector3(-2f, 3f, 0f));
-                new Component[] { rotater, scaler, translater }.ToList().ForEach(animator => Set(animator, "loop", true));
+                new Component[] { rotater, scaler, translater }.ToList().ForEach(animator =>
+                {
+                    Set(animator, "loop", true);
+                    Set(animator, "loopDelaySecs", 0.5f);
+                });
                 Set(plugin, "onLevelStart", Event(rotater.StartAnimation, scaler.StartAnimation, translater.StartAnimation));
                 Set(plugin, "onLevelEnd", Event(rotater.StopAnimation, scaler.StopAnimation, translater.StopAnimation));
                 Set(plugin, "messageStringIdentifier", "tutorial_5");

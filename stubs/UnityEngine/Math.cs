@@ -29,11 +29,6 @@ namespace UnityEngine
         {
             return new Vector3(value.x, value.y, 0f);
         }
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2})";
-        }
     }
 
     public struct Vector3
@@ -78,11 +73,6 @@ namespace UnityEngine
         {
             t = Mathf.Clamp01(t);
             return new Vector3(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t, a.z + (b.z - a.z) * t);
-        }
-
-        public override string ToString()
-        {
-            return $"({x:F2}, {y:F2}, {z:F2})";
         }
     }
 
