@@ -7,7 +7,7 @@ namespace InterstitialController
     /// </summary>
     public static class GoogleAdsInterstitial
     {
-        private const string AdUnitId = "ca-app-pub-3940256099942544/1033173712";
+        private const string AdUnitId = "ca-app-pub-0000000000000000/0000000000";
 
         private static InterstitialAd interstitial;
 
