@@ -1,6 +1,8 @@
 using System;
+using System.Collections.Concurrent;
 using System.Globalization;
 using System.Linq;
+using System.Threading;
 using GooglePlayGames;
 using Move;
 using TMPro;
@@ -12,7 +14,7 @@ namespace Example
 {
     /// <summary>
     /// The game's start: does Unity's part on the engine stand-in. Loads the base scene, runs frames
-    /// paced to the wall clock and reads one command a line from standard input.
+    /// paced to the wall clock and reads one command a line from standard input until it ends.
     /// </summary>
     public static class Program
     {
@@ -24,9 +26,25 @@ namespace Example
             Engine.RunFrames(1);
             Console.WriteLine(Describe());
 
-            string line;
-            while ((line = Console.ReadLine()) != null)
+            // Frames go on while the next line is awaited.
+            var lines = new BlockingCollection<string>();
+            new Thread(() =>
             {
+                string read;
+                while ((read = Console.ReadLine()) != null)
+                {
+                    lines.Add(read);
+                }
+                lines.CompleteAdding();
+            }) { IsBackground = true }.Start();
+
+            while (!lines.IsCompleted)
+            {
+                if (!lines.TryTake(out var line))
+                {
+                    Engine.RunSeconds(Engine.FixedStep, paced: true);
+                    continue;
+                }
                 if (!Execute(line, paced: true))
                 {
                     Console.WriteLine("Cannot read: " + line);
