@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using Move;
 using ResourceIndexer.Generated;
 using UnityEngine;
@@ -179,8 +178,8 @@ namespace Tests
         {
             Enumerable.Range(0, 31).ToList().ForEach(number => PrefsManager.SetLevelBestTimeMillis(number, number + 1000));
             Assert.All(Enumerable.Range(0, 31), number => Assert.Equal(number + 1000, PrefsManager.GetLevelBestTimeMillis(number)));
-            Assert.Equal(31, LevelKeys.GetKey(-1) == LevelKeys.GetKey(0) && LevelKeys.GetKey(31) == LevelKeys.GetKey(0)
-                ? Enumerable.Range(0, 31).Select(number => BitConverter.ToString(LevelKeys.GetKey(number))).Distinct().Count() : 0);
+            Assert.Same(LevelKeys.GetKey(0), LevelKeys.GetKey(-1));
+            Assert.Same(LevelKeys.GetIV(0), LevelKeys.GetIV(31));
         }
 
         [Fact]
