@@ -280,11 +280,12 @@ namespace Example
         static void Set(object target, string name, object value)
         {
             var type = target.GetType();
-            while (type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic) == null)
+            FieldInfo field;
+            while ((field = type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)) == null)
             {
                 type = type.BaseType;
             }
-            type.GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(target, value);
+            field.SetValue(target, value);
         }
     }
 }

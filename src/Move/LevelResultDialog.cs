@@ -29,21 +29,20 @@ namespace Move
 
 		public void ShowAsWin(int levelNumber, bool newBestTime)
 		{
-			Show(levelNumber, true);
-			newBestTimeMark.SetActive(newBestTime);
+			Show(levelNumber, true, newBestTime);
 		}
 
 		public void ShowAsFail(int levelNumber)
 		{
-			Show(levelNumber, false);
-			newBestTimeMark.SetActive(false);
+			Show(levelNumber, false, false);
 		}
 
-		void Show(int levelNumber, bool isWin)
+		void Show(int levelNumber, bool isWin, bool newBestTime)
 		{
 			this.levelNumber = levelNumber;
 			gameObject.SetActive(true);
 			nextButton.gameObject.SetActive(isWin);
+			newBestTimeMark.SetActive(newBestTime);
 		}
 
 		void OnNextButtonClick()
