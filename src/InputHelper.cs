@@ -11,7 +11,7 @@ public static class InputHelper
 	
 	public static bool IsTochedInProgress
 	{
-		get { return Input.touchCount > 0 && Input.GetTouch(0).phase == TouchPhase.Ended || Input.GetMouseButton(0); }
+		get { return Input.touchCount > 0 && (Input.GetTouch(0).phase == TouchPhase.Moved || Input.GetTouch(0).phase == TouchPhase.Stationary) || Input.GetMouseButton(0); }
 	}
 	
 	public static bool IsTouchEnded

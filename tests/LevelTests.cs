@@ -65,6 +65,9 @@ namespace Tests
             Assert.True(stored >= 0);
             Assert.Equal(stored.ToFormattedTime(), panel.BestTimeText.text);
             Assert.Contains("New best time! | Retry | Next | Levels", Screen);
+            Run(PressStart, "wait 3", "release", "wait 0.3");
+            Assert.Equal(Level.LevelState.Win, Find<Level>().State);
+            Assert.Equal("You made it!", panel.MessageText.text);
 
             PrefsManager.SetLevelBestTimeMillis(3, 0);
             Run("click Retry");

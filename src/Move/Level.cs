@@ -96,9 +96,9 @@ namespace Move
                 return;
             }
 
-            // A new touch inside the start box begins the countdown; it is checked before touch
-            // end so a fresh start wins over other rules.
-            if (InputHelper.IsTouchStarted && StartBoxCollider.OverlapPoint(InputHelper.ScreenToWorldTouchPosition))
+            // A new touch inside the start box begins the countdown while the level waits; it is
+            // checked before touch end so a fresh start wins over other rules.
+            if (State == LevelState.Idle && InputHelper.IsTouchStarted && StartBoxCollider.OverlapPoint(InputHelper.ScreenToWorldTouchPosition))
             {
                 StartCoroutine(DelayStart());
             }
