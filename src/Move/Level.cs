@@ -28,10 +28,7 @@ namespace Move
         }
 
         public const int MaxLevelTimeMinutes = 5;
-        /// <summary>
-        /// Must stay equal to MaxLevelTimeMinutes in milliseconds: 5 * 60 * 1000 = 300000.
-        /// </summary>
-        public const int MaxLevelTimeMillis = 5 * 60 * 1000;
+        public const int MaxLevelTimeMillis = MaxLevelTimeMinutes * 60 * 1000;
 
         public event Action OnLevelLoading;
         public event Action OnLevelStart;
