@@ -21,8 +21,7 @@ namespace Move
 
 			try
 			{
-				var data = Decrypt(PlayerPrefs.GetString(MD5(key)), secretKey, secretIV);
-				return data;
+				return Decrypt(PlayerPrefs.GetString(MD5(key)), secretKey, secretIV);
 			}
 			catch
 			{
@@ -42,9 +41,7 @@ namespace Move
 
 			try
 			{
-				var stringValue = Decrypt(PlayerPrefs.GetString(MD5(key)), secretKey, secretIV);
-				var intValue = int.Parse(stringValue);
-				return intValue;
+				return int.Parse(Decrypt(PlayerPrefs.GetString(MD5(key)), secretKey, secretIV));
 			}
 			catch
 			{
@@ -64,9 +61,7 @@ namespace Move
 
 			try
 			{
-				var stringValue = Decrypt(PlayerPrefs.GetString(MD5(key)), secretKey, secretIV);
-				var floatValue = float.Parse(stringValue, CultureInfo.InvariantCulture);
-				return floatValue;
+				return float.Parse(Decrypt(PlayerPrefs.GetString(MD5(key)), secretKey, secretIV), CultureInfo.InvariantCulture);
 			}
 			catch
 			{
