@@ -31,12 +31,12 @@ namespace Move
 
             // The flag flips before the test, so the first pass frees the 2nd, 4th and later
             // even-numbered bodies.
-            bool temp = false;
+            bool isSkipped = false;
             foreach (Rigidbody2D rb in rigidbodies)
             {
-                temp = !temp;
+                isSkipped = !isSkipped;
 
-                if (temp)
+                if (isSkipped)
                 {
                     continue;
                 }
@@ -48,12 +48,12 @@ namespace Move
 
             // Starting from true, the second pass frees the 1st, 3rd and other odd-numbered
             // bodies.
-            temp = true;
+            isSkipped = true;
             foreach (Rigidbody2D rb in rigidbodies)
             {
-                temp = !temp;
+                isSkipped = !isSkipped;
 
-                if (temp)
+                if (isSkipped)
                 {
                     continue;
                 }
