@@ -57,7 +57,7 @@ namespace Move
 
 		static void ReplaceLevel(ViewControllerInfo info)
 		{
-			SceneManager.GetActiveScene().GetComponent<ViewController>().NavigationController.Replace(info);
+			NavigationController.Instance.Replace(info);
 		}
 	}
 }
